@@ -1,0 +1,10 @@
+using UnityEngine;
+using DG.Tweening;
+
+/// <summary>
+/// Empty component; it adds no behaviour to the object it sits on.
+/// </summary>
+public class FacebookAdsManager : MonoBehaviour
+{
+
+}
