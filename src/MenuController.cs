@@ -90,7 +90,7 @@ public class MenuController : MonoBehaviour
     /// </summary>
     public void ChooseLanguage(string lang)
     {
-        data = new HandleTextFile().ReadDictionaryFile(lang);
+        data = new HandleTextFile().ReadDictionaryFile(GetLanguageResource(lang));
         // Every key indexed below must exist in the dictionary file, or the JsonData indexer
         // throws and the labels stay unchanged.
         itemData = JsonMapper.ToObject(data);
@@ -120,8 +120,8 @@ public class MenuController : MonoBehaviour
         Language.Continue = itemData["continueLabel"].ToString();
         Language.menu = itemData["menuLabel"].ToString();
 
-        // Entries are appended without clearing, so every language switch adds to the existing
-        // answerThink list.
+        // The list is refilled, so the friend answers in the chosen language only.
+        Language.answerThink.Clear();
         for (int i = 0; i < itemData["answerThink"].Count; i++)
         {
             Language.answerThink.Add(itemData["answerThink"][i].ToString());
@@ -129,7 +129,7 @@ public class MenuController : MonoBehaviour
     }
 
     /// <summary>
-    /// Codes not listed here return an empty string. That includes "VI", which Awake can store.
+    /// Codes not listed here return an empty string.
     /// </summary>
     string GetLanguageResource(string lang)
     {
@@ -170,6 +170,9 @@ public class MenuController : MonoBehaviour
                 break;
             case "RU":
                 langSrc = "Assets/Resources/Dictionary/DictionaryRU.txt";
+                break;
+            case "VI":
+                langSrc = "Assets/Resources/Dictionary/DictionaryVI.txt";
                 break;
             default:
                 return string.Empty;

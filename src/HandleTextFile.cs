@@ -1,0 +1,9 @@
+using System.IO;
+
+public class HandleTextFile
+{
+    public string ReadDictionaryFile(string path)
+    {
+        return File.ReadAllText(path);
+    }
+}
