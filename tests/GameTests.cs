@@ -28,7 +28,11 @@ public class GameTests : IDisposable
         Console.SetOut(output);
     }
 
-    public void Dispose() => Console.SetOut(console);
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        Directory.Delete(Application.persistentDataPath, true);
+    }
 
     static void Run(params string[] lines)
     {
