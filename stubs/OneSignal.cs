@@ -5,10 +5,9 @@ using System.Collections.Generic;
 
 public class OneSignal
 {
-    static Action<OSNotificationOpenedResult> opened;
-    static Dictionary<string, bool> settings;
+    static OneSignal started;
     Action<OSNotificationOpenedResult> handler;
-    Dictionary<string, bool> chosen;
+    Dictionary<string, bool> settings;
 
     public static OneSignal StartInit(string appId) => new OneSignal();
 
@@ -20,18 +19,14 @@ public class OneSignal
 
     public OneSignal Settings(Dictionary<string, bool> settings)
     {
-        chosen = settings;
+        this.settings = settings;
         return this;
     }
 
-    public void EndInit()
-    {
-        opened = handler;
-        settings = chosen;
-    }
+    public void EndInit() => started = this;
 
     /// <summary>The host's side: the user taps a notification that carries this launch URL.</summary>
-    public static void Open(string launchURL) => opened?.Invoke(new OSNotificationOpenedResult
+    public static void Open(string launchURL) => started?.handler(new OSNotificationOpenedResult
     {
         notification = new OSNotification { payload = new OSNotificationPayload { launchURL = launchURL } }
     });
