@@ -87,7 +87,7 @@ public static class Scenes
     }
 
     /// <summary>
-    /// One command: `wait <seconds>`, `notification <url>`, or `<object> <Method> [args]`, which
+    /// One command: `wait <seconds>`, `notification [url]`, or `<object> <Method> [args]`, which
     /// calls that public method on a component of the active object named so, or showing that text
     /// or sprite.
     /// </summary>
@@ -96,7 +96,7 @@ public static class Scenes
         string[] words = line.Trim().Split(' ', 3);
         string rest = words.Length > 2 ? words[2] : "";
         if (words[0] == "wait") { Engine.Wait(float.Parse(words[1], CultureInfo.InvariantCulture)); return; }
-        if (words[0] == "notification") { OneSignal.Open(words[1]); return; }
+        if (words[0] == "notification") { OneSignal.Open(words.Length > 1 ? words[1] : ""); return; }
         var target = Engine.Objects().Where(o => o.activeInHierarchy && (o.name == words[0] || Shows(o) == words[0]))
             .SelectMany(o => o.components).FirstOrDefault(c => c.GetType().GetMethod(words[1]) != null);
         if (target == null) { Console.WriteLine("No active " + words[0] + " has " + words[1]); return; }

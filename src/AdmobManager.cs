@@ -43,6 +43,12 @@ public class AdmobManager : MonoBehaviour
         this.bannerView.LoadAd(request);
     }
 
+    // The banner outlives the scene unless destroyed, so a reloaded menu would stack another one.
+    private void OnDestroy()
+    {
+        this.bannerView.Destroy();
+    }
+
     public void HandleOnAdLoaded(object sender, EventArgs args)
     {
         print("HandleOnAdLoaded");

@@ -21,8 +21,11 @@ public class Notification : MonoBehaviour
     // Gets called when the player opens the notification.
     private static void HandleNotificationOpened(OSNotificationOpenedResult result)
     {
-        // launchURL may be empty when the notification carries no link.
+        // launchURL is empty when the notification carries no link; then nothing is opened.
         string url = result.notification.payload.launchURL;
-        Application.OpenURL(url);
+        if (!string.IsNullOrEmpty(url))
+        {
+            Application.OpenURL(url);
+        }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Google Mobile Ads (GoogleMobileAds.Api), an ad service: no ad is fetched. A load
-// delivers a blank ad at once, and showing an interstitial only prints that it is shown.
+// delivers a blank ad at once; showing an interstitial or destroying a banner only prints so.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -42,6 +42,8 @@ namespace GoogleMobileAds.Api
     public class BannerView : Ad
     {
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
+
+        public void Destroy() => Console.WriteLine("Banner destroyed");
     }
 
     public class InterstitialAd : Ad

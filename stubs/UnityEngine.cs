@@ -197,6 +197,7 @@ namespace UnityEngine
 
         public static void LoadScene(string name)
         {
+            foreach (var mb in awoken.ToList()) Call(mb, "OnDestroy");
             roots.Clear(); routines.Clear(); tweens.Clear(); awoken.Clear(); started.Clear();
             var built = BuildScene(name);
             roots.AddRange(built);
