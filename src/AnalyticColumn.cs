@@ -16,7 +16,7 @@ public class AnalyticColumn : MonoBehaviour
         DOVirtual.Float(0, percent, 5.5f, (f) => { txtPercent.text = (int)f + "%"; });
     }
 
-    public void setPercentText(string answer)
+    public void setAnswerText(string answer)
     {
         txtAnswer.text = answer;
     }

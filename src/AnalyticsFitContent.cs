@@ -9,25 +9,25 @@ public class AnalyticsFitContent : MonoBehaviour
 
     public GameObject inputFieldPrefab;
 
-    private List<GameObject> listPercent = new List<GameObject>();
+    private List<GameObject> listColumn = new List<GameObject>();
 
     void Awake()
     {
-        RectTransform listINP = gameObject.GetComponent<RectTransform>();
+        RectTransform rt = gameObject.GetComponent<RectTransform>();
         // Cell size comes from this rect at Awake: 400x200 with 1 row and 4 cols gives 100x200
         // cells.
         GridLayoutGroup grid = gameObject.GetComponent<GridLayoutGroup>();
         //Chia nhỏ content ra thành kích thước từ mỗi cell
-        grid.cellSize = new Vector2(listINP.rect.width / cols, listINP.rect.height / rows);
+        grid.cellSize = new Vector2(rt.rect.width / cols, rt.rect.height / rows);
 
         for (int i = 0; i < rows; i++)
         {
             for (int j = 0; j < cols; j++)
             {
-                var inputField = Instantiate(inputFieldPrefab) as GameObject;
+                var column = Instantiate(inputFieldPrefab);
                 // Passing false keeps the prefab's local layout instead of its world position.
-                inputField.transform.SetParent(gameObject.transform, false);
-                listPercent.Add(inputField);
+                column.transform.SetParent(gameObject.transform, false);
+                listColumn.Add(column);
             }
         }
     }
@@ -37,13 +37,13 @@ public class AnalyticsFitContent : MonoBehaviour
     /// </summary>
     public void SetPercent(List<int> listPercentNumber)
     {
-        listPercent[0].GetComponent<AnalyticColumn>().setPercentText("A");
-        listPercent[1].GetComponent<AnalyticColumn>().setPercentText("B");
-        listPercent[2].GetComponent<AnalyticColumn>().setPercentText("C");
-        listPercent[3].GetComponent<AnalyticColumn>().setPercentText("D");
-        for (int i = 0; i < listPercent.Count; i++)
+        listColumn[0].GetComponent<AnalyticColumn>().setAnswerText("A");
+        listColumn[1].GetComponent<AnalyticColumn>().setAnswerText("B");
+        listColumn[2].GetComponent<AnalyticColumn>().setAnswerText("C");
+        listColumn[3].GetComponent<AnalyticColumn>().setAnswerText("D");
+        for (int i = 0; i < listColumn.Count; i++)
         {
-            listPercent[i].GetComponent<AnalyticColumn>().setPercent(listPercentNumber[i]);
+            listColumn[i].GetComponent<AnalyticColumn>().setPercent(listPercentNumber[i]);
         }
     }
 }
