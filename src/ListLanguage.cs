@@ -19,8 +19,7 @@ public class ListLanguage : MonoBehaviour {
 		GridLayoutGroup g = gameObject.GetComponent<GridLayoutGroup> ();
 
 		// Splits the panel evenly, e.g. 600x400 with 3 cols and 2 rows gives 200x200 cells.
-		Vector2 CellSize = new Vector2(rt.rect.width / cols , rt.rect.height / rows);
-		g.cellSize = CellSize;
+		g.cellSize = new Vector2(rt.rect.width / cols , rt.rect.height / rows);
 
 		print(rt.rect.width + "-" + rt.rect.height);
 		// add some buttons to this grid
